@@ -540,6 +540,20 @@ namespace BrilaLin.Base
             return await _genericRepository.GetAsync<Video>(url, "");
         }
 
+        public async Task<StudentPhoneModel> GetCoursePhone(int courseid)
+        {
+            string url = "https://api.learning.example/api/Course/GetCoursePhone";
+            url = $"{url}?courseid={courseid}";
+            return await _genericRepository.GetAsync<StudentPhoneModel>(url, "");
+        }
+
+        public async Task<StudentPhoneModel> GetCourseEmail(int courseid)
+        {
+            string url = "https://api.learning.example/api/Course/GetCourseEmail";
+            url = $"{url}?courseid={courseid}";
+            return await _genericRepository.GetAsync<StudentPhoneModel>(url, "");
+        }
+
 
         /// <summary>
         /// Returns built-in sample videos picked by their Description text. courseID and studentid

@@ -1,12 +1,8 @@
 using Plugin.Connectivity;
-using Plugin.Share;
 using System;
 using Syncfusion.SfBusyIndicator.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using BrilaLin.Models;
-using Syncfusion.SfListView.XForms;
-using BrilaLin.ViewModels;
 using Syncfusion.XForms.Buttons;
 
 namespace BrilaLin.Views

@@ -4,7 +4,6 @@ using System.Linq;
 using BrilaLin.Base;
 using BrilaLin.Contracts.Services.General;
 using BrilaLin.Model;
-using BrilaLin.Model.JSONFiles;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using BrilaLin.Base;
 using BrilaLin.Contracts.Services.General;
-using BrilaLin.Contracts.Services.Security;
 using BrilaLin.Model;
 using BrilaLin.Themes;
 using BrilaLin.Utility;

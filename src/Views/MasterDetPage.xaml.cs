@@ -1,7 +1,6 @@
 using BrilaLin.Base;
 using BrilaLin.Contracts.Services.General;
 using BrilaLin.Model;
-using BrilaLin.Resource;
 using BrilaLin.Utility;
 using System;
 using System.Threading.Tasks;

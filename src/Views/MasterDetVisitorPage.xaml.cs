@@ -1,5 +1,4 @@
 using BrilaLin.Contracts.Services.General;
-using BrilaLin.Pages;
 using BrilaLin.Utility;
 using System;
 using System.Threading.Tasks;

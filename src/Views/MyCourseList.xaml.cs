@@ -98,7 +98,7 @@ namespace BrilaLin.Views
         private void OnCourseTapped(object obj)
         {
             // TapCommand passes Syncfusion's ItemTappedEventArgs; ItemData is the tapped Course.
-            Course cRSE = (Course)((ItemTappedEventArgs)obj).ItemData;
+            Course cRSE = (Course)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
             Navigation.PushAsync(new CourseDetails(cRSE));
             // Clearing selection lets the same course be tapped again after returning.
             lstcourses.SelectedItem = null;

@@ -49,10 +49,10 @@ namespace BrilaLin.Views
                 busyindicator.IsBusy = true;
                 busyindicator.IsVisible = true;
             }
-            AcademyBll bll = new AcademyBll();
+            NewsBll bll = new NewsBll();
             try
             {
-                var details = await bll.GetAnnouncements();
+                var details = await bll.GetAllNewsAsync();
                 lstcourses.ItemsSource = details;
                 if (ShowLoading)
                 {

@@ -1,5 +1,4 @@
 using BrilaLin.Base;
-using BrilaLin.Contracts.General;
 using BrilaLin.Contracts.Services.General;
 using BrilaLin.Helpers;
 using BrilaLin.Model;

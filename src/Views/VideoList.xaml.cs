@@ -1,5 +1,4 @@
 using BrilaLin.Base;
-using BrilaLin.Contracts.General;
 using BrilaLin.Contracts.Services.General;
 using BrilaLin.Helpers;
 using BrilaLin.Model;
@@ -193,7 +192,7 @@ namespace BrilaLin.Views
         {
             // The command parameter is the list's ItemTappedEventArgs, and the tapped item must be
             // a Video.
-            Video tem = (Video)((ItemTappedEventArgs)obj).ItemData;
+            Video tem = (Video)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
 
 
             if (!tem.IsYoutube)

@@ -1,0 +1,7 @@
+namespace BrilaLin.Contracts.Services.General
+{
+    public interface ICloseApp
+    {
+        void CloseApp();
+    }
+}

@@ -1,0 +1,8 @@
+namespace BrilaLin.Contracts.Services.General
+{
+    public interface IOrientationService
+    {
+        void Landscape();
+        void Portrait();
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrilaLin.Model
+{
+    public class DeviceDB
+    {
+        public string DeviceGUID { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BrilaLin.Model
+{
+    public class ShareApp
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BrilaLin.Model
+{
+    public class StudentPhoneModel
+    {
+        public string StudentPhone { get; set; }
+    }
+}
