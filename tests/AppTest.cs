@@ -2,10 +2,13 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using BrilaLin.Api;
+using ApiServer = BrilaLin.Api.ApiServer;
 using BrilaLin.Host;
 using Microsoft.AspNetCore.Builder;
+using BrilaLin.Model;
+using BrilaLin.Views;
 using Phone;
+using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xunit;
 
@@ -89,6 +92,40 @@ namespace BrilaLin.Tests
             foreach (var child in ((IElementController)root).LogicalChildren)
                 foreach (var element in Descendants(child))
                     yield return element;
+        }
+
+        protected SfListView List(Page page, string name)
+        {
+            var list = Named<SfListView>(page, name);
+            WaitFor(() => list.ItemsSource != null);
+            return list;
+        }
+
+        protected static void TapItem(SfListView list, object item) => Ui(() => list.TapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(item)));
+
+        /// <summary>Logs in (the visitor button when user is null) and waits for the menu.</summary>
+        protected void LoginAs(string user)
+        {
+            if (user == null)
+            {
+                Start();
+                Tap(App.MainPage, "زائر");
+            }
+            else
+                Login(user, "1234");
+            WaitFor(() => App.MainPage is MasterDetailPage);
+        }
+
+        /// <summary>From the catalogue that the menu shows: the course's category, then the course.</summary>
+        protected CourseDetails OpenCourse(int course)
+        {
+            var catalogue = List(Shown, "CatList");
+            TapItem(catalogue, catalogue.DataSource.DisplayItems.Cast<CourseCategory>().Single(c => c.ID == (course == 4 ? 2 : 1)));
+            WaitFor(() => Shown is CoursesList);
+            var courses = List(Shown, "lstcourses");
+            TapItem(courses, courses.DataSource.DisplayItems.Cast<Course>().Single(c => c.ID == course));
+            WaitFor(() => Shown is CourseDetails);
+            return (CourseDetails)Shown;
         }
 
         protected void Login(string user, string password)

@@ -1,27 +1,164 @@
+using System.Linq;
+using BrilaLin.Api;
+using BrilaLin.Utility;
 using BrilaLin.Views;
+using Microsoft.Extensions.DependencyInjection;
+using Plugin.DeviceInfo;
+using Plugin.FirebasePushNotification;
+using Xamarin.Forms;
 using Xunit;
 
 namespace BrilaLin.Tests
 {
     public class StartTests : AppTest
     {
+        ApiData Data => Api.Services.GetRequiredService<ApiData>();
+
         [Fact]
-        public void NewInstallShowsLoginAndAsksForEmptyFields()
+        public void NewInstallShowsLoginWithOneDeviceId()
         {
             Start();
             Assert.IsType<LoginPage>(App.MainPage);
-            Tap(App.MainPage, "دخول");
-            WaitForOutput("toast: برجاء ادخال اسم المستخدم وكلمة المرور");
+            var deviceId = Ui(() => App.Properties["DeviceID"]);
+            Start();
+            Assert.Equal(deviceId, Ui(() => App.Properties["DeviceID"]));
         }
 
         [Fact]
-        public void StudentLoginOpensMenuAndIsRestored()
+        public void EmptyFieldsKeepTheForm()
+        {
+            Start();
+            Tap(App.MainPage, "دخول");
+            WaitForOutput("toast: برجاء ادخال اسم المستخدم وكلمة المرور");
+            Assert.IsType<LoginPage>(App.MainPage);
+        }
+
+        [Fact]
+        public void StudentLoginOpensMenuSavesSessionAndIsRestored()
         {
             Login("ahmed", "1234");
             WaitFor(() => App.MainPage is MasterDetPage);
-            Assert.Equal("أحمد علي", Named<Xamarin.Forms.Label>(App.MainPage, "lblname").Text);
+            Assert.Equal("أحمد علي", Named<Label>(App.MainPage, "lblname").Text);
+            Assert.Equal("ahmed@mail.example", Named<Label>(App.MainPage, "lblemail").Text);
+            Assert.Equal(new[] { "1", "AllStudents" }, CrossFirebasePushNotification.Current.SubscribedTopics);
+            WaitFor(() => Data.PushTokens.ContainsKey(1) && Data.DeviceLogs.Any(l => l.StudentID == 1 && l.Action == "Login 2.2.00"));
+            Assert.Equal(CrossFirebasePushNotification.Current.Token, Data.PushTokens[1]);
+
             Start();
             Assert.IsType<MasterDetPage>(App.MainPage);
+            Assert.Equal("أحمد علي", Named<Label>(App.MainPage, "lblname").Text);
+        }
+
+        [Theory]
+        [InlineData("ahmed", "wrong", "toast: اسم المستخدم/ كلمة المرور غير صحيحة")]
+        [InlineData("omar", "1234", "toast: الحساب غير مفعل .")]
+        public void RefusedLoginKeepsTheForm(string user, string password, string message)
+        {
+            Login(user, password);
+            WaitForOutput(message);
+            Assert.IsType<LoginPage>(App.MainPage);
+            Assert.True(Named<StackLayout>(App.MainPage, "stkmain").IsVisible);
+            Assert.Equal("", Settings.LastUsedStudentID);
+        }
+
+        [Fact]
+        public void EmulatorIsRefused()
+        {
+            var device = (DeviceInfoImplementation)CrossDeviceInfo.Current;
+            var model = device.Model;
+            device.Model = "Android SDK Emulator";
+            try
+            {
+                Login("ahmed", "1234");
+                WaitForOutput("toast: Not Valid on Emulator");
+                Assert.IsType<LoginPage>(App.MainPage);
+            }
+            finally
+            {
+                device.Model = model;
+            }
+        }
+
+        [Fact]
+        public void VisitorButtonOpensVisitorMenuAndIsRestored()
+        {
+            Start();
+            Tap(App.MainPage, "زائر");
+            WaitFor(() => App.MainPage is MasterDetVisitorPage);
+            Assert.Equal("زائر", Named<Label>(App.MainPage, "lblname").Text);
+            Assert.Contains("Visitor", CrossFirebasePushNotification.Current.SubscribedTopics);
+
+            Start();
+            Assert.IsType<MasterDetVisitorPage>(App.MainPage);
+        }
+
+        [Fact]
+        public void AppWithPathDecidesBySavedIdAlone()
+        {
+            Settings.LastUsedStudentID = "0";
+            Start("/tmp/file");
+            Assert.IsType<MasterDetVisitorPage>(App.MainPage);
+            Assert.Equal("True", Ui(() => App.Properties["IsVisitor"]));
+        }
+
+        [Fact]
+        public void BlacklistedDeviceIsClosedAndForgotten()
+        {
+            var device = (DeviceInfoImplementation)CrossDeviceInfo.Current;
+            var model = device.Model;
+            device.Model = "Blocked Phone";
+            try
+            {
+                Login("ahmed", "1234");
+                WaitForOutput("closed");
+                Assert.Contains("alert: RALROTEC Academy: هذا الاصدار يحتوي علي بعض المميزات", Output);
+                Assert.Equal("", Settings.LastUsedStudentID);
+            }
+            finally
+            {
+                device.Model = model;
+            }
+        }
+
+        [Fact]
+        public void MoreThanOneDisplayIsClosedAndForgotten()
+        {
+            Login("ahmed", "1234");
+            WaitFor(() => App.MainPage is MasterDetPage);
+            Constants.NoofDisplayScreens = 2;
+            Tap(App.MainPage, "موادي");
+            WaitForOutput("closed");
+            Assert.Contains("غير مسموح بتشغيل التطبيق علي اكثر من شاشه عرض", Output);
+            Assert.Equal("", Settings.LastUsedStudentID);
+            Assert.Equal(1, Constants.NoofDisplayScreens);
+        }
+
+        [Fact]
+        public void SystemThemeChangeSwapsTheme()
+        {
+            Start();
+            Ui(() => Phone.PhonePlatform.SetTheme(OSAppTheme.Dark));
+            Assert.IsType<Themes.DarkTheme>(Ui(() => App.Resources));
+            Ui(() => Phone.PhonePlatform.SetTheme(OSAppTheme.Light));
+            Assert.IsType<Themes.LightTheme>(Ui(() => App.Resources));
+        }
+
+        [Fact]
+        public void CaughtFailureIsLoggedWithPageAndStudent()
+        {
+            Login("ahmed", "1234");
+            WaitFor(() => App.MainPage is MasterDetPage);
+            Data.Students.RemoveAll(s => s.ID == 1);
+            Tap(App.MainPage, "تغيير كلمة المرور");
+            var page = Shown;
+            Ui(() =>
+            {
+                page.FindByName<Entry>("txtpass").Text = "5678";
+                page.FindByName<Entry>("txtpassconf").Text = "5678";
+            });
+            Tap(page, "حـفـظ");
+            WaitForOutput("toast: لم يتم تغيير كلمة المرور ..برجاءالمحاولة لاحقاً");
+            WaitFor(() => Data.ErrorLog.Any(e => e.PageName == "Change Password" && e.StudentID == 1));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BrilaLin.Views
             Application.Current.Properties["Direction"] = "L";
             this.FlowDirection = FlowDirection.RightToLeft;
             InitializeComponent();
-            LoadData(c);
+            LoadDataSwear(c);
         }
         private async void LoadDataSwear(Course c)
         {

@@ -93,6 +93,7 @@ namespace BrilaLin.Api
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             builder.WebHost.UseUrls("http://127.0.0.1:" + port);
+            builder.Services.AddSingleton(data);
             var app = builder.Build();
             Map(app, data, gate);
             await app.StartAsync();

@@ -1,0 +1,156 @@
+using System;
+using System.Linq;
+using BrilaLin.Model;
+using BrilaLin.Views;
+using FormsVideoLibrary;
+using Syncfusion.ListView.XForms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BrilaLin.Tests
+{
+    public class VideoTests : AppTest
+    {
+        /// <summary>Logs in, opens the course and taps its content button, answering the alerts.</summary>
+        CourseDetails OpenContent(string user, int course, params string[] answers)
+        {
+            LoginAs(user);
+            return ContentOf(course, answers);
+        }
+
+        CourseDetails ContentOf(int course, params string[] answers)
+        {
+            var details = OpenCourse(course);
+            Answer(answers);
+            Tap(details, "محتويات المادة");
+            return details;
+        }
+
+        int[] Videos(TabbedPage tabs, int tab)
+        {
+            var list = List(tabs.Children[tab], "lstvedios");
+            return Ui(() => list.ItemsSource.Cast<Video>().Select(v => v.ID).ToArray());
+        }
+
+        VideoPlayer Play(TabbedPage tabs, int id)
+        {
+            var list = List(tabs.Children[0], "lstvedios");
+            TapItem(list, Ui(() => list.ItemsSource.Cast<Video>().Single(v => v.ID == id)));
+            WaitFor(() => App.MainPage is PlayWebVideoPage);
+            return Named<VideoPlayer>(App.MainPage, "ved");
+        }
+
+        static string Uri(VideoPlayer player) => Ui(() => player.Source?.Uri);
+
+        [Fact]
+        public void DeviceBoundToAnotherAccountIsRefused()
+        {
+            OpenContent("mona", 2);
+            WaitForOutput("toast: تم تفعيل حسابك على جهاز اخر ");
+            Assert.IsType<CourseDetails>(Shown);
+        }
+
+        [Fact]
+        public void EnrolledStudentAcceptsPledgeAndSeesAllVideos()
+        {
+            OpenContent("ahmed", 1, "y");
+            WaitFor(() => Shown is TabVedio);
+            Assert.Contains("alert: RALROTEC Academy: أتعهد", Output);
+            var tabs = (TabVedio)Shown;
+            Assert.Equal(new[] { "محاضرات", "ميدترم", "فاينال" }, Ui(() => tabs.Children.Select(c => c.Title).ToArray()));
+            Assert.Equal(new[] { 101, 102, 103 }, Videos(tabs, 0));
+            Assert.Equal(new[] { 111, 112 }, Videos(tabs, 1));
+            Assert.Equal(new[] { 121, 122 }, Videos(tabs, 2));
+        }
+
+        [Fact]
+        public void DeclinedPledgeLeavesContent()
+        {
+            var details = OpenContent("ahmed", 1, "n");
+            WaitForOutput("alert: RALROTEC Academy: أتعهد");
+            WaitFor(() => Shown == details);
+        }
+
+        [Fact]
+        public void OtherStudentSeesFreeVideosOrInstructorContact()
+        {
+            OpenContent("sara", 1, "y");
+            WaitFor(() => Shown is TabVedio);
+            var tabs = (TabVedio)Shown;
+            Assert.Equal(new[] { 101, 103 }, Videos(tabs, 0));
+            WaitForOutput("alert: RALROTEC Academy: للاشتراك يمكنك التواصل مع");
+        }
+
+        [Fact]
+        public void VisitorSeesFreeVideosOnly()
+        {
+            OpenContent(null, 1);
+            WaitFor(() => Shown is TabVedio);
+            var tabs = (TabVedio)Shown;
+            Assert.Equal(new[] { 101, 103 }, Videos(tabs, 0));
+            Assert.Equal(new[] { 111 }, Videos(tabs, 1));
+        }
+
+        [Fact]
+        public void PlayingSavesAndRestoresPositionAndRebuildsCoursePages()
+        {
+            OpenContent("ahmed", 1, "y");
+            WaitFor(() => Shown is TabVedio);
+            var player = Play((TabbedPage)Shown, 102);
+            Assert.Equal("https://videos.learning.example/c1/l2.mp4", Uri(player));
+            Ui(() => player.Position = TimeSpan.FromMinutes(5));
+            Ui(() => App.MainPage.SendBackButtonPressed());
+            WaitFor(() => Shown is TabVedio);
+            var stack = Ui(() => ((MasterDetPage)App.MainPage).Detail.Navigation.NavigationStack.Select(p => p.GetType()).ToArray());
+            Assert.Equal(new[] { typeof(MyCourseList), typeof(CourseDetails), typeof(TabVedio) }, stack);
+
+            player = Play((TabbedPage)Shown, 102);
+            WaitFor(() => player.Position == TimeSpan.FromMinutes(5));
+        }
+
+        [Fact]
+        public void FirstLecturePlaysIntroFirst()
+        {
+            OpenContent("ahmed", 1, "y");
+            WaitFor(() => Shown is TabVedio);
+            var player = Play((TabbedPage)Shown, 101);
+            WaitFor(() => Uri(player) == "https://videos.learning.example/intro.mp4");
+            Assert.False(Ui(() => player.AreTransportControlsEnabled));
+            WaitFor(() => Uri(player) == "https://videos.learning.example/c1/l1.mp4" && player.AreTransportControlsEnabled);
+        }
+
+        [Fact]
+        public void YoutubeVideoOpensOutside()
+        {
+            OpenContent("ahmed", 1, "y");
+            WaitFor(() => Shown is TabVedio);
+            var list = List(((TabbedPage)Shown).Children[0], "lstvedios");
+            TapItem(list, Ui(() => list.ItemsSource.Cast<Video>().Single(v => v.ID == 103)));
+            WaitForOutput("open: https://www.youtube.com/watch?v=abc123");
+            Assert.IsType<MasterDetPage>(App.MainPage);
+        }
+
+        [Fact]
+        public void ActivationCodeCourseShowsNameAndCode()
+        {
+            OpenContent("ahmed", 4, "y");
+            WaitFor(() => Shown is TabVedio);
+            Play((TabbedPage)Shown, 401);
+            WaitForOutput("toast: أحمد علي\ntoast: ");
+        }
+
+        [Fact]
+        public void LowQualitySettingPlaysSecondUrl()
+        {
+            LoginAs("ahmed");
+            Tap(App.MainPage, "الاعدادات");
+            Ui(() => Shown.FindByName<Switch>("switchVideo").IsToggled = false);
+            Assert.Equal("False", Ui(() => App.Properties["Hquality"]));
+            Tap(App.MainPage, "الدورات التدريبية");
+            ContentOf(1, "y");
+            WaitFor(() => Shown is TabVedio);
+            var player = Play((TabbedPage)Shown, 102);
+            Assert.Equal("https://videos.learning.example/c1/l2-low.mp4", Uri(player));
+        }
+    }
+}
