@@ -26,6 +26,13 @@ namespace BrilaLin.Tests
             return details;
         }
 
+        /// <summary>The content page once its three tabs are in.</summary>
+        TabbedPage Tabs()
+        {
+            WaitFor(() => Shown is TabVedio tabs && tabs.Children.Count == 3);
+            return (TabbedPage)Shown;
+        }
+
         int[] Videos(TabbedPage tabs, int tab)
         {
             var list = List(tabs.Children[tab], "lstvedios");
@@ -54,9 +61,8 @@ namespace BrilaLin.Tests
         public void EnrolledStudentAcceptsPledgeAndSeesAllVideos()
         {
             OpenContent("ahmed", 1, "y");
-            WaitFor(() => Shown is TabVedio);
+            var tabs = Tabs();
             Assert.Contains("alert: RALROTEC Academy: أتعهد", Output);
-            var tabs = (TabVedio)Shown;
             Assert.Equal(new[] { "محاضرات", "ميدترم", "فاينال" }, Ui(() => tabs.Children.Select(c => c.Title).ToArray()));
             Assert.Equal(new[] { 101, 102, 103 }, Videos(tabs, 0));
             Assert.Equal(new[] { 111, 112 }, Videos(tabs, 1));
@@ -75,8 +81,7 @@ namespace BrilaLin.Tests
         public void OtherStudentSeesFreeVideosOrInstructorContact()
         {
             OpenContent("sara", 1, "y");
-            WaitFor(() => Shown is TabVedio);
-            var tabs = (TabVedio)Shown;
+            var tabs = Tabs();
             Assert.Equal(new[] { 101, 103 }, Videos(tabs, 0));
             WaitForOutput("alert: RALROTEC Academy: للاشتراك يمكنك التواصل مع");
         }
@@ -85,8 +90,7 @@ namespace BrilaLin.Tests
         public void VisitorSeesFreeVideosOnly()
         {
             OpenContent(null, 1);
-            WaitFor(() => Shown is TabVedio);
-            var tabs = (TabVedio)Shown;
+            var tabs = Tabs();
             Assert.Equal(new[] { 101, 103 }, Videos(tabs, 0));
             Assert.Equal(new[] { 111 }, Videos(tabs, 1));
         }
@@ -95,16 +99,15 @@ namespace BrilaLin.Tests
         public void PlayingSavesAndRestoresPositionAndRebuildsCoursePages()
         {
             OpenContent("ahmed", 1, "y");
-            WaitFor(() => Shown is TabVedio);
-            var player = Play((TabbedPage)Shown, 102);
+            var player = Play(Tabs(), 102);
             Assert.Equal("https://videos.learning.example/c1/l2.mp4", Uri(player));
             Ui(() => player.Position = TimeSpan.FromMinutes(5));
             Ui(() => App.MainPage.SendBackButtonPressed());
-            WaitFor(() => Shown is TabVedio);
+            Tabs();
             var stack = Ui(() => ((MasterDetPage)App.MainPage).Detail.Navigation.NavigationStack.Select(p => p.GetType()).ToArray());
             Assert.Equal(new[] { typeof(MyCourseList), typeof(CourseDetails), typeof(TabVedio) }, stack);
 
-            player = Play((TabbedPage)Shown, 102);
+            player = Play(Tabs(), 102);
             WaitFor(() => player.Position == TimeSpan.FromMinutes(5));
         }
 
@@ -112,8 +115,7 @@ namespace BrilaLin.Tests
         public void FirstLecturePlaysIntroFirst()
         {
             OpenContent("ahmed", 1, "y");
-            WaitFor(() => Shown is TabVedio);
-            var player = Play((TabbedPage)Shown, 101);
+            var player = Play(Tabs(), 101);
             WaitFor(() => Uri(player) == "https://videos.learning.example/intro.mp4");
             Assert.False(Ui(() => player.AreTransportControlsEnabled));
             WaitFor(() => Uri(player) == "https://videos.learning.example/c1/l1.mp4" && player.AreTransportControlsEnabled);
@@ -123,8 +125,7 @@ namespace BrilaLin.Tests
         public void YoutubeVideoOpensOutside()
         {
             OpenContent("ahmed", 1, "y");
-            WaitFor(() => Shown is TabVedio);
-            var list = List(((TabbedPage)Shown).Children[0], "lstvedios");
+            var list = List(Tabs().Children[0], "lstvedios");
             TapItem(list, Ui(() => list.ItemsSource.Cast<Video>().Single(v => v.ID == 103)));
             WaitForOutput("open: https://www.youtube.com/watch?v=abc123");
             Assert.IsType<MasterDetPage>(App.MainPage);
@@ -134,8 +135,7 @@ namespace BrilaLin.Tests
         public void ActivationCodeCourseShowsNameAndCode()
         {
             OpenContent("ahmed", 4, "y");
-            WaitFor(() => Shown is TabVedio);
-            Play((TabbedPage)Shown, 401);
+            Play(Tabs(), 401);
             WaitForOutput("toast: أحمد علي\ntoast: ");
         }
 
@@ -148,8 +148,7 @@ namespace BrilaLin.Tests
             Assert.Equal("False", Ui(() => App.Properties["Hquality"]));
             Tap(App.MainPage, "الدورات التدريبية");
             ContentOf(1, "y");
-            WaitFor(() => Shown is TabVedio);
-            var player = Play((TabbedPage)Shown, 102);
+            var player = Play(Tabs(), 102);
             Assert.Equal("https://videos.learning.example/c1/l2-low.mp4", Uri(player));
         }
     }
