@@ -61,23 +61,29 @@ namespace BrilaLin.Tests
             Assert.Equal("", Settings.LastUsedStudentID);
         }
 
-        [Fact]
-        public void EmulatorIsRefused()
+        /// <summary>Runs the action on a phone that reports this model.</summary>
+        static void OnPhoneModel(string model, System.Action action)
         {
             var device = (DeviceInfoImplementation)CrossDeviceInfo.Current;
-            var model = device.Model;
-            device.Model = "Android SDK Emulator";
+            var own = device.Model;
+            device.Model = model;
             try
             {
-                Login("ahmed", "1234");
-                WaitForOutput("toast: Not Valid on Emulator");
-                Assert.IsType<LoginPage>(App.MainPage);
+                action();
             }
             finally
             {
-                device.Model = model;
+                device.Model = own;
             }
         }
+
+        [Fact]
+        public void EmulatorIsRefused() => OnPhoneModel("Android SDK Emulator", () =>
+        {
+            Login("ahmed", "1234");
+            WaitForOutput("toast: Not Valid on Emulator");
+            Assert.IsType<LoginPage>(App.MainPage);
+        });
 
         [Fact]
         public void VisitorButtonOpensVisitorMenuAndIsRestored()
@@ -102,23 +108,13 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
-        public void BlacklistedDeviceIsClosedAndForgotten()
+        public void BlacklistedDeviceIsClosedAndForgotten() => OnPhoneModel("Blocked Phone", () =>
         {
-            var device = (DeviceInfoImplementation)CrossDeviceInfo.Current;
-            var model = device.Model;
-            device.Model = "Blocked Phone";
-            try
-            {
-                Login("ahmed", "1234");
-                WaitForOutput("closed");
-                Assert.Contains("alert: RALROTEC Academy: هذا الاصدار يحتوي علي بعض المميزات", Output);
-                Assert.Equal("", Settings.LastUsedStudentID);
-            }
-            finally
-            {
-                device.Model = model;
-            }
-        }
+            Login("ahmed", "1234");
+            WaitForOutput("closed");
+            Assert.Contains("alert: RALROTEC Academy: هذا الاصدار يحتوي علي بعض المميزات", Output);
+            Assert.Equal("", Settings.LastUsedStudentID);
+        });
 
         [Fact]
         public void MoreThanOneDisplayIsClosedAndForgotten()

@@ -10,7 +10,7 @@ namespace Syncfusion.XForms.Core
 {
     /// <summary>
     /// Picks a value by platform, idiom and orientation (landscape when the main page is wider than tall):
-    /// e.g. iOSPhoneLandscape, then PhoneLandscape, then Phone, then Default.
+    /// e.g. iOSPhoneLandscape, then PhoneLandscape, then Default.
     /// </summary>
     public abstract class OnPlatformOrientationValue<T>
     {
@@ -39,10 +39,8 @@ namespace Syncfusion.XForms.Core
 
     public class OnPlatformOrientationStringValue : OnPlatformOrientationValue<string>, IMarkupExtension<string>
     {
-        public string Phone { get => Get(); set => Set(value); }
         public string PhonePortrait { get => Get(); set => Set(value); }
         public string PhoneLandscape { get => Get(); set => Set(value); }
-        public string Tablet { get => Get(); set => Set(value); }
         public string TabletPortrait { get => Get(); set => Set(value); }
         public string TabletLandscape { get => Get(); set => Set(value); }
         public string Desktop { get => Get(); set => Set(value); }
@@ -54,10 +52,8 @@ namespace Syncfusion.XForms.Core
 
     public class OnPlatformOrientationThickness : OnPlatformOrientationValue<Thickness>, IMarkupExtension<Thickness>
     {
-        public Thickness Phone { get => Get(); set => Set(value); }
         public Thickness PhonePortrait { get => Get(); set => Set(value); }
         public Thickness PhoneLandscape { get => Get(); set => Set(value); }
-        public Thickness Tablet { get => Get(); set => Set(value); }
         public Thickness TabletPortrait { get => Get(); set => Set(value); }
         public Thickness TabletLandscape { get => Get(); set => Set(value); }
         public Thickness Desktop { get => Get(); set => Set(value); }
@@ -69,10 +65,8 @@ namespace Syncfusion.XForms.Core
 
     public class OnPlatformOrientationIntValue : OnPlatformOrientationValue<int>, IMarkupExtension<int>
     {
-        public int Phone { get => Get(); set => Set(value); }
         public int PhonePortrait { get => Get(); set => Set(value); }
         public int PhoneLandscape { get => Get(); set => Set(value); }
-        public int Tablet { get => Get(); set => Set(value); }
         public int TabletPortrait { get => Get(); set => Set(value); }
         public int TabletLandscape { get => Get(); set => Set(value); }
         public int Desktop { get => Get(); set => Set(value); }
