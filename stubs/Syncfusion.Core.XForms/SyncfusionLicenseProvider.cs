@@ -4,9 +4,6 @@ namespace Syncfusion.Licensing
 {
     public static class SyncfusionLicenseProvider
     {
-        /// <summary>Always false: this stand-in has no licensing.</summary>
-        public static bool IsLicensed => false;
-
         /// <summary>Accepts the call and ignores the key.</summary>
         public static void RegisterLicense(string key) { }
     }

@@ -64,8 +64,6 @@ namespace Syncfusion.ListView.XForms
             DataSource = new DataSource.DataSource();
         }
 
-        public event EventHandler<ItemTappedEventArgs> ItemTapped;
-
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public DataSource.DataSource DataSource { get => (DataSource.DataSource)GetValue(DataSourceProperty); set => SetValue(DataSourceProperty, value); }
         public ICommand TapCommand { get => (ICommand)GetValue(TapCommandProperty); set => SetValue(TapCommandProperty, value); }
@@ -79,9 +77,6 @@ namespace Syncfusion.ListView.XForms
         public bool IsScrollBarVisible { get => (bool)GetValue(IsScrollBarVisibleProperty); set => SetValue(IsScrollBarVisibleProperty, value); }
         public double ItemSize { get => (double)GetValue(ItemSizeProperty); set => SetValue(ItemSizeProperty, value); }
         public SelectionMode SelectionMode { get => (SelectionMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
-
-        /// <summary>The item views currently shown (group headers included).</summary>
-        public StackLayout ItemsContainer => items;
 
         void OnDataSourceChanged(DataSource.DataSource oldSource, DataSource.DataSource newSource)
         {
@@ -137,12 +132,11 @@ namespace Syncfusion.ListView.XForms
             items.Children.Add(view);
         }
 
-        /// <summary>Selects the item, raises ItemTapped and runs TapCommand with an ItemTappedEventArgs.</summary>
-        public void OnItemTapped(object item)
+        /// <summary>Selects the item and runs TapCommand with an ItemTappedEventArgs.</summary>
+        void OnItemTapped(object item)
         {
             if (SelectionMode != SelectionMode.None) SelectedItem = item;
             var args = new ItemTappedEventArgs(item);
-            ItemTapped?.Invoke(this, args);
             var command = TapCommand;
             if (command != null && command.CanExecute(args)) command.Execute(args);
         }
