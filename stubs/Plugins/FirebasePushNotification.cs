@@ -17,12 +17,6 @@ namespace Plugin.FirebasePushNotification
         public IDictionary<string, object> Data { get; }
     }
 
-    public class FirebasePushNotificationResponseEventArgs : EventArgs
-    {
-        public FirebasePushNotificationResponseEventArgs(IDictionary<string, object> data) { Data = data; }
-        public IDictionary<string, object> Data { get; }
-    }
-
     public class FirebasePushNotificationErrorEventArgs : EventArgs
     {
         public FirebasePushNotificationErrorEventArgs(string message) { Message = message; }
@@ -36,7 +30,7 @@ namespace Plugin.FirebasePushNotification
         void Subscribe(string[] topics);
         event EventHandler<FirebasePushNotificationTokenEventArgs> OnTokenRefresh;
         event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationReceived;
-        event EventHandler<FirebasePushNotificationResponseEventArgs> OnNotificationOpened;
+        event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationOpened;
         event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationDeleted;
         event EventHandler<FirebasePushNotificationErrorEventArgs> OnNotificationError;
     }
@@ -74,11 +68,11 @@ namespace Plugin.FirebasePushNotification
 
         /// <summary>The phone delivers a tapped notification: raises OnNotificationOpened on the caller's thread.</summary>
         public void OpenNotification(IDictionary<string, object> data) =>
-            OnNotificationOpened?.Invoke(this, new FirebasePushNotificationResponseEventArgs(data ?? new Dictionary<string, object>()));
+            OnNotificationOpened?.Invoke(this, new FirebasePushNotificationDataEventArgs(data ?? new Dictionary<string, object>()));
 
         public event EventHandler<FirebasePushNotificationTokenEventArgs> OnTokenRefresh;
         public event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationReceived;
-        public event EventHandler<FirebasePushNotificationResponseEventArgs> OnNotificationOpened;
+        public event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationOpened;
         public event EventHandler<FirebasePushNotificationDataEventArgs> OnNotificationDeleted;
         public event EventHandler<FirebasePushNotificationErrorEventArgs> OnNotificationError;
     }

@@ -11,8 +11,6 @@ namespace Syncfusion.DataSource
 {
     public class GroupDescriptor
     {
-        public GroupDescriptor() { }
-        public GroupDescriptor(string propertyName) { PropertyName = propertyName; }
 
         public string PropertyName { get; set; }
     }
@@ -23,7 +21,6 @@ namespace Syncfusion.DataSource
 
         public object Key { get; }
         public IList<object> Items { get; }
-        public int Count => Items.Count;
     }
 
     /// <summary>Filters Source into DisplayItems and groups them by the first GroupDescriptor.</summary>

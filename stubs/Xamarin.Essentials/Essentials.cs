@@ -14,8 +14,6 @@ namespace Xamarin.Essentials
             Device.OpenUri(uri);
             return Task.CompletedTask;
         }
-
-        public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri));
     }
 
     public static class Share
@@ -35,7 +33,5 @@ namespace Xamarin.Essentials
     {
         public string Title { get; set; }
         public string Text { get; set; }
-        public string Subject { get; set; }
-        public string Uri { get; set; }
     }
 }
