@@ -72,7 +72,8 @@ namespace BrilaLin
             if (!string.IsNullOrEmpty(Settings.LastUsedStudentID.ToString()))
             {
                 // Only the ID decides visitor status here. This constructor never calls
-                // StartFirebase and restores no student details or preferences.
+                // StartFirebase and restores only the student ID of the saved details.
+                Application.Current.Properties["StudentID"] = Settings.LastUsedStudentID;
                 if (Settings.LastUsedStudentID.ToString() != "0")
                 {
                     Application.Current.Properties["IsVisitor"] = "False";

@@ -98,13 +98,16 @@ namespace BrilaLin.Tests
             Assert.IsType<MasterDetVisitorPage>(App.MainPage);
         }
 
-        [Fact]
-        public void AppWithPathDecidesBySavedIdAlone()
+        [Theory]
+        [InlineData("0", typeof(MasterDetVisitorPage), "True")]
+        [InlineData("1", typeof(MasterDetPage), "False")]
+        public void AppWithPathDecidesBySavedIdAlone(string id, System.Type page, string isVisitor)
         {
-            Settings.LastUsedStudentID = "0";
+            Settings.LastUsedStudentID = id;
             Start("/tmp/file");
-            Assert.IsType<MasterDetVisitorPage>(App.MainPage);
-            Assert.Equal("True", Ui(() => App.Properties["IsVisitor"]));
+            Assert.IsType(page, App.MainPage);
+            Assert.Equal(isVisitor, Ui(() => App.Properties["IsVisitor"]));
+            Assert.DoesNotContain("error: System.Collections.Generic.KeyNotFoundException", Output);
         }
 
         [Fact]

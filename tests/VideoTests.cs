@@ -140,13 +140,13 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
-        public void LowQualitySettingPlaysSecondUrl()
+        public void LowQualitySettingPlaysSecondUrlAfterRestart()
         {
             LoginAs("ahmed");
             Tap(App.MainPage, "الاعدادات");
             Ui(() => Shown.FindByName<Switch>("switchVideo").IsToggled = false);
+            Start();
             Assert.Equal("False", Ui(() => App.Properties["Hquality"]));
-            Tap(App.MainPage, "الدورات التدريبية");
             ContentOf(1, "y");
             var player = Play(Tabs(), 102);
             Assert.Equal("https://videos.learning.example/c1/l2-low.mp4", Uri(player));

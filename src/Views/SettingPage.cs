@@ -1,4 +1,5 @@
 using BrilaLin.Themes;
+using BrilaLin.Utility;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -34,10 +35,12 @@ namespace BrilaLin.Views
 			if (switchVideo.IsToggled)
 			{
 				Application.Current.Properties["Hquality"] = "True";
+				Settings.LastUsedHquality = "True";
 			}
 			else 
 			{
 				Application.Current.Properties["Hquality"] = "False";
+				Settings.LastUsedHquality = "False";
 
 			}
 
