@@ -148,9 +148,9 @@ namespace BrilaLin
                 ved.Source = FormsVideoLibrary.VideoSource.FromUri(v.URL);
                 Img.IsVisible = false;
                 Img1.IsVisible = false;
-                // The intro duration is stored in seconds as a string, so "42.5" waits 42.5 s. A
-                // value that is not numeric makes double.Parse throw.
-                Device.StartTimer(TimeSpan.FromSeconds(double.Parse(v.Duration)), () => {
+                // The intro duration is stored in seconds as a string, so "42.5" waits 42.5 s on any
+                // device culture. A value that is not numeric makes double.Parse throw.
+                Device.StartTimer(TimeSpan.FromSeconds(double.Parse(v.Duration, System.Globalization.CultureInfo.InvariantCulture)), () => {
 
                     ved.AreTransportControlsEnabled = true;
                     Img.IsVisible = true;
@@ -166,6 +166,7 @@ namespace BrilaLin
             else
             {
                 PlayVideo(url);
+                StartTimer();
             }
             
         }
@@ -231,10 +232,12 @@ namespace BrilaLin
             lblfooter.Text = f[0].ToString();
 
             lblfooter.IsVisible = false;
-            // This repeats every 1 min 55 s. One pass takes 6+12+13+12+12 = 55 s, so passes never
-            // overlap.
+            // This repeats every 1 min 55 s until the page has left the app. One pass takes
+            // 6+12+13+12+12 = 55 s, so passes never overlap.
             Device.StartTimer(new TimeSpan(0, 1, 55), () =>
             {
+                if (Parent == null)
+                    return false;
                 Device.BeginInvokeOnMainThread(async () =>
                  {
                     lblfooter.IsVisible = true;
@@ -283,8 +286,10 @@ namespace BrilaLin
         private async void GoBack()
         {
             // The position is saved before MainPage is replaced, while the player still holds the
-            // current position.
-            await b.InsertVideoData(videoid, ved.Position);
+            // current position. While the intro plays (transport controls off) the player holds
+            // the intro's position, so the lesson's saved position is kept.
+            if (ved.AreTransportControlsEnabled)
+                await b.InsertVideoData(videoid, ved.Position);
 
             // The stack is rebuilt as course list, then details, then lesson tabs, so that back
             // from the tabs steps through the course pages.

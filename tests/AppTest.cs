@@ -128,9 +128,9 @@ namespace BrilaLin.Tests
             return (CourseDetails)Shown;
         }
 
-        protected void Login(string user, string password)
+        protected void Login(string user, string password, string filePath = null)
         {
-            Start();
+            Start(filePath);
             var page = App.MainPage;
             Ui(() =>
             {

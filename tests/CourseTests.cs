@@ -80,6 +80,24 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
+        public void DetailsAndMyCoursesWithoutServer()
+        {
+            LoginAs("ahmed");
+            var catalogue = List(Shown, "CatList");
+            TapItem(catalogue, catalogue.DataSource.DisplayItems[0]);
+            WaitFor(() => Shown is CoursesList);
+            var courses = List(Shown, "lstcourses");
+            Api.StopAsync().Wait();
+            TapItem(courses, courses.DataSource.DisplayItems.Cast<Course>().Single(c => c.ID == 1));
+            WaitFor(() => Shown is CourseDetails);
+            System.Threading.Thread.Sleep(500);
+            Assert.False(Named<Button>(Shown, "btngroup").IsVisible);
+            Tap(App.MainPage, "موادي");
+            System.Threading.Thread.Sleep(500);
+            Assert.DoesNotContain("error:", Output);
+        }
+
+        [Fact]
         public void GroupButtonOnlyForEnrolledStudentOnWhatsappCourse()
         {
             LoginAs("sara");

@@ -52,6 +52,15 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
+        public void DocumentsOfCourseNotAssignedAreFree()
+        {
+            LoginAs("sara");
+            Tap(OpenCourse(1), "الملفات");
+            WaitFor(() => Shown is DocumentsPage);
+            Assert.Equal(new[] { "ملخص الوحدة الأولى" }, ItemsOf<Document>(Shown).Select(d => d.Title));
+        }
+
+        [Fact]
         public void VisitorDocumentsAreFreeOrNone()
         {
             LoginAs(null);
@@ -101,9 +110,10 @@ namespace BrilaLin.Tests
             WaitFor(() => Shown is ShowPractice);
             var page = Shown;
             string Url() => Ui(() => ((UrlWebViewSource)page.FindByName<WebView>("web").Source).Url);
+            WaitFor(() => page.FindByName<WebView>("web").Source != null);
+            Assert.DoesNotContain(Data.Answers, a => a.StudentID == 1 && a.PracticeID == 1);
             Assert.StartsWith("http://practice.example/TakePractice/ShowQuestion?qno=1&pid=", Url());
             Assert.EndsWith("&studentid=1", Url());
-            WaitFor(() => !Data.Answers.Any(a => a.StudentID == 1 && a.PracticeID == 1));
             Tap(page, "التالي");
             Assert.Contains("qno=2&", Url());
             Tap(page, "السابق");
@@ -114,6 +124,20 @@ namespace BrilaLin.Tests
             Tap(page, "التالي");
             Assert.Contains("qno=3&", Url());
             WaitForOutput("toast: انتهت الاسئلة");
+        }
+
+        [Fact]
+        public void PracticeOpensWhenAnswersCannotBeDeleted()
+        {
+            LoginAs("ahmed");
+            Tap(App.MainPage, "تدريبات");
+            var practice = ItemsOf<Assignment>(Shown).First();
+            Api.StopAsync().Wait();
+            Select(Shown, practice);
+            WaitFor(() => Shown is ShowPractice);
+            var page = Shown;
+            WaitFor(() => page.FindByName<WebView>("web").Source != null);
+            Assert.DoesNotContain("error:", Output);
         }
 
         [Fact]
@@ -154,6 +178,15 @@ namespace BrilaLin.Tests
             Ui(() => ((FirebasePushNotificationImplementation)CrossFirebasePushNotification.Current).OpenNotification(null));
             WaitFor(() => App.MainPage is NavigationPage nav && nav.CurrentPage is NotificationPage);
             NoData(((NavigationPage)App.MainPage).CurrentPage, "لا توجد لديك اشعارات");
+        }
+
+        [Fact]
+        public void PushOpenedBeforeLoginShowsGeneralNotifications()
+        {
+            Start();
+            Ui(() => ((FirebasePushNotificationImplementation)CrossFirebasePushNotification.Current).OpenNotification(null));
+            WaitFor(() => App.MainPage is NavigationPage nav && nav.CurrentPage is NotificationPage);
+            Assert.Equal(new[] { "2024-11-05", "2024-11-01" }, ItemsOf<Notification>(((NavigationPage)App.MainPage).CurrentPage).Select(n => n.Datestring));
         }
     }
 }

@@ -37,6 +37,15 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
+        public void SettingsAfterLoginInAppWithPathShowHighQuality()
+        {
+            Login("ahmed", "1234", "/tmp/file");
+            WaitFor(() => App.MainPage is MasterDetPage);
+            Tap(App.MainPage, "الاعدادات");
+            Assert.True(Named<Switch>(Shown, "switchVideo").IsToggled);
+        }
+
+        [Fact]
         public void VisitorMenuOpensEachPage()
         {
             Start();

@@ -111,6 +111,17 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
+        public void SavedStudentStartsWithoutServer()
+        {
+            Settings.LastUsedStudentID = "1";
+            Api.StopAsync().Wait();
+            Start();
+            Assert.IsType<MasterDetPage>(App.MainPage);
+            System.Threading.Thread.Sleep(1000);
+            Assert.DoesNotContain("error:", Output);
+        }
+
+        [Fact]
         public void BlacklistedDeviceIsClosedAndForgotten() => OnPhoneModel("Blocked Phone", () =>
         {
             Login("ahmed", "1234");

@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
+using BrilaLin.Base;
 using BrilaLin.Model;
 using BrilaLin.Views;
 using FormsVideoLibrary;
+using Microsoft.Extensions.DependencyInjection;
+using ApiData = BrilaLin.Api.ApiData;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xunit;
@@ -11,6 +14,8 @@ namespace BrilaLin.Tests
 {
     public class VideoTests : AppTest
     {
+        ApiData Data => Api.Services.GetRequiredService<ApiData>();
+
         /// <summary>Logs in, opens the course and taps its content button, answering the alerts.</summary>
         CourseDetails OpenContent(string user, int course, params string[] answers)
         {
@@ -122,6 +127,37 @@ namespace BrilaLin.Tests
         }
 
         [Fact]
+        public void IntroNeitherOverwritesNorSkipsSavedPosition()
+        {
+            OpenContent("ahmed", 1, "y");
+            var tabs = Tabs();
+            Ui(() => new DbBll().InsertVideoData(101, TimeSpan.FromMinutes(5))).Wait();
+            var player = Play(tabs, 101);
+            WaitFor(() => Uri(player) == "https://videos.learning.example/intro.mp4");
+            Ui(() => player.Position = TimeSpan.FromSeconds(3));
+            Ui(() => App.MainPage.SendBackButtonPressed());
+            tabs = Tabs();
+            Assert.Equal("00:05:00", Ui(() => new DbBll().GetVideoPosition(101)));
+
+            Data.IntroVideo = null;
+            player = Play(tabs, 101);
+            Assert.Equal("https://videos.learning.example/c1/l1.mp4", Uri(player));
+            WaitFor(() => player.Position == TimeSpan.FromMinutes(5));
+        }
+
+        [Fact]
+        public void FooterStopsAfterLeavingVideo()
+        {
+            OpenContent("ahmed", 1, "y");
+            Play(Tabs(), 102);
+            var video = App.MainPage;
+            Ui(() => video.SendBackButtonPressed());
+            Tabs();
+            System.Threading.Thread.Sleep(TimeSpan.FromSeconds(117));
+            Assert.False(Named<Label>(video, "lblfooter").IsVisible);
+        }
+
+        [Fact]
         public void YoutubeVideoOpensOutside()
         {
             OpenContent("ahmed", 1, "y");
@@ -150,6 +186,15 @@ namespace BrilaLin.Tests
             ContentOf(1, "y");
             var player = Play(Tabs(), 102);
             Assert.Equal("https://videos.learning.example/c1/l2-low.mp4", Uri(player));
+        }
+
+        [Fact]
+        public void AppWithPathPlaysHighQualityAfterLogin()
+        {
+            Login("ahmed", "1234", "/tmp/file");
+            WaitFor(() => App.MainPage is MasterDetPage);
+            ContentOf(1, "y");
+            Assert.Equal("https://videos.learning.example/c1/l2.mp4", Uri(Play(Tabs(), 102)));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace BrilaLin.Base
             }
             catch (Exception ex)
             {
-                 return null;
+                 throw;
             }
             return mysQLiteConn;
         }

@@ -23,7 +23,7 @@ namespace BrilaLin.Base
         public async Task<IEnumerable<Notification>> GetAllNotificationsAsync()
         {
             string _uid = "-1";
-            if (Application.Current.Properties["StudentID"]!= null)
+            if (Application.Current.Properties.ContainsKey("StudentID") && Application.Current.Properties["StudentID"]!= null)
             {
                  _uid = Application.Current.Properties["StudentID"].ToString();
             }

@@ -26,7 +26,7 @@ namespace BrilaLin.Base
         public async Task<Student> GetStudentData(string user, string pass)
         {
             var post = new Student { Active=false, Email=null, ID=0,Mask=null,Name=null, UserName=user,Password=pass };
-            string Url = "http://backend.example/api/Login/ChkAccount";
+            string Url = "https://backend.example/api/Login/ChkAccount";
 
            
                 std = await _genericRepository.PostAsync<Student>(Url, post, "");
@@ -89,7 +89,7 @@ namespace BrilaLin.Base
         }
         public async Task ChangePassword(int userid, string pass)
         {
-            string _url = "http://backend.example/api/Login/Put?id=" + userid.ToString();
+            string _url = "https://backend.example/api/Login/Put?id=" + userid.ToString();
             await _genericRepository.PutAsync<string>(_url, pass, "");
 
 

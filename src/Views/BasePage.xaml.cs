@@ -138,8 +138,15 @@ namespace BrilaLin.Views
         {
             StudentBll sbll = new StudentBll();
             DeviceData dd = DependencyService.Get<IDeviceData>().GetDeviceData();
-            // The device data is replaced by the server's answer for the current student.
-            dd= await sbll.CheckIsBlackListDevice(Application.Current.Properties["StudentID"].ToString(),dd);
+            // The device data is replaced by the server's answer for the current student; a failed
+            // call leaves it as not blacklisted.
+            try
+            {
+                dd= await sbll.CheckIsBlackListDevice(Application.Current.Properties["StudentID"].ToString(),dd);
+            }
+            catch (Exception)
+            {
+            }
             if (dd.IsBlackList)
             {
                 await DisplayAlert("RALROTEC Academy", "هذا الاصدار يحتوي علي بعض المميزات التي لا تتوافق مع جهازك .. فضلا تواصل مع الدعم الفني", "موافق");
@@ -162,9 +169,8 @@ namespace BrilaLin.Views
             try
             {
 
-                // A missing key throws and is caught below, so no log is sent. A null value is
-                // logged as -1.
-                if (Application.Current.Properties["StudentID"] != null)
+                // A missing key or a null value is logged as -1.
+                if (Application.Current.Properties.ContainsKey("StudentID") && Application.Current.Properties["StudentID"] != null)
                 {
                     ae.StudentID = int.Parse(Application.Current.Properties["StudentID"].ToString());
                 }

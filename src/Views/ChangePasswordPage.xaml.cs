@@ -37,19 +37,19 @@ namespace BrilaLin.Views
         }
 
         /// <summary>
-        /// Stops at the first problem found and shows one message for it: empty password, then
-        /// empty confirmation, then mismatch. The match ignores surrounding spaces, so "abc "
-        /// equals "abc".
+        /// Stops at the first problem found and shows one message for it: empty or blank password,
+        /// then empty or blank confirmation, then mismatch. The match ignores surrounding spaces,
+        /// so "abc " equals "abc".
         /// </summary>
         private bool vall()
         {
             bool result = true;
-            if (string.IsNullOrEmpty(txtpass.Text))
+            if (string.IsNullOrWhiteSpace(txtpass.Text))
             {
                 result = false;
                 DependencyService.Get<IMessage>().ShortTime("أدخل كلمة المرور");
             }
-            else if (string.IsNullOrEmpty(txtpassconf.Text))
+            else if (string.IsNullOrWhiteSpace(txtpassconf.Text))
             {
                 result = false;
                 DependencyService.Get<IMessage>().ShortTime("أدخل تأكيد كلمة المرور");
@@ -86,8 +86,8 @@ namespace BrilaLin.Views
 
             try
             {
-                // Sends txtpass.Text untrimmed, although the match check trimmed it.
-                await pall.ChangePassword(int.Parse(Application.Current.Properties["StudentID"].ToString()),txtpass.Text);
+                // Sends the trimmed password that the match check compared, as login trims it too.
+                await pall.ChangePassword(int.Parse(Application.Current.Properties["StudentID"].ToString()),txtpass.Text.Trim());
                 if (ShowLoading)
                 {
                     IsBusy = false;

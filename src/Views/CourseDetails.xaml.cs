@@ -48,12 +48,19 @@ namespace BrilaLin.Views
         {
             Base.CourseBll courseBll = new Base.CourseBll();
             // The group button shows only when both hold: the student is assigned this course and
-            // the course has ShowWhatsapp set; otherwise it is hidden.
-            if (await courseBll.ChkIsCoursesAssignedToStudent(studentid,course.ID)  && course.ShowWhatsapp)
+            // the course has ShowWhatsapp set; otherwise, or when the check fails, it is hidden.
+            try
             {
-                btngroup.IsVisible = true;
+                if (await courseBll.ChkIsCoursesAssignedToStudent(studentid,course.ID)  && course.ShowWhatsapp)
+                {
+                    btngroup.IsVisible = true;
+                }
+                else
+                {
+                    btngroup.IsVisible = false;
+                }
             }
-            else
+            catch (Exception)
             {
                 btngroup.IsVisible = false;
             }

@@ -56,8 +56,8 @@ namespace BrilaLin.Views
             try
             {
                 CourseBll cBLL = new CourseBll();
-                // Passing true asks for the visitor set of documents. The signed-in path passes
-                // false to get the full set.
+                // Passing true asks for the free set of documents. The signed-in path passes
+                // false to get the full set only for a course assigned to the student.
                 System.Collections.Generic.IEnumerable<Document> docs = await dBll.GetAllDocumetnsAsync(c.ID, true);
 
                 // Only a null result shows the "no files" message. An empty sequence is bound
@@ -105,7 +105,7 @@ namespace BrilaLin.Views
                bool chk= await cBLL.ChkIsCoursesAssignedToStudent(int.Parse(Application.Current.Properties["StudentID"].ToString()), c.ID);
 
 
-                System.Collections.Generic.IEnumerable<Document> docs = await dBll.GetAllDocumetnsAsync(c.ID, false);
+                System.Collections.Generic.IEnumerable<Document> docs = await dBll.GetAllDocumetnsAsync(c.ID, !chk);
 
                 if (docs != null)
                 {

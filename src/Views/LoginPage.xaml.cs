@@ -49,8 +49,7 @@ namespace BrilaLin.Views
             {
                 if (ChkValid())
                 {
-                    // Text is trimmed only after ChkValid, so a field of spaces passes validation
-                    // and is sent as an empty string.
+                    // Text is trimmed after ChkValid, which refuses a field of spaces.
                     chkLogin(txtemail.Text.Trim(), txtpassword.Text.Trim());
                 }
             }
@@ -65,8 +64,8 @@ namespace BrilaLin.Views
         private bool ChkValid()
         {
 
-            // A field with only whitespace is not empty, so it passes this check.
-            if (string.IsNullOrEmpty(txtemail.Text) || string.IsNullOrEmpty(txtpassword.Text))
+            // A field with only whitespace counts as empty.
+            if (string.IsNullOrWhiteSpace(txtemail.Text) || string.IsNullOrWhiteSpace(txtpassword.Text))
             {
                 DependencyService.Get<IMessage>().ShortTime("برجاء ادخال اسم المستخدم وكلمة المرور");
                 return false;

@@ -51,9 +51,15 @@ namespace BrilaLin.Views
         {
             StudentBll std = new StudentBll();
             var device = DependencyService.Get<IDeviceData>().GetDeviceData();
-           // Reads "StudentID" with the indexer, which throws if the key is absent; because the
-           // method is async void, that exception is not caught by the constructor's try block.
-           device = await std.CheckIsBlackListDevice(Application.Current.Properties["StudentID"].ToString(), device);
+           // A missing "StudentID" or a failed call leaves the device as not blacklisted; the
+           // method is async void, so nothing outside it could catch the exception.
+           try
+           {
+               device = await std.CheckIsBlackListDevice(Application.Current.Properties["StudentID"].ToString(), device);
+           }
+           catch (Exception)
+           {
+           }
             // Only a blacklisted device clears the saved login; otherwise the returned device data
             // is discarded.
             if (device.IsBlackList)

@@ -12,7 +12,7 @@ namespace BrilaLin.Views
 			// Setting IsToggled below raises Toggled, which writes the same value back to
 			// Properties.
 			InitializeComponent();
-			if (Application.Current.Properties["Hquality"]!=null)
+			if (Application.Current.Properties.ContainsKey("Hquality") && Application.Current.Properties["Hquality"]!=null)
 			{
 				// The flag is stored as the string "True" or "False", so compare its text.
 				if (Application.Current.Properties["Hquality"].ToString() == "True")

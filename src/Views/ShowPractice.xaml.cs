@@ -21,9 +21,8 @@ namespace BrilaLin.Views
             if (assignment != null)
             {
                 ass = assignment;
-                DeleteAnswers();
                 qno = 1;
-                ShowQuestions(qno);
+                DeleteAnswers();
             }
         }
         async void ShowQuestions(int qno)
@@ -36,7 +35,15 @@ namespace BrilaLin.Views
         async void DeleteAnswers()
         {
             var pr = new PracticeBll();
-            await pr.DeleteStudentAnswer(ass.ID, stdid);
+            // The first question shows once the old answers are gone, or when deleting them fails.
+            try
+            {
+                await pr.DeleteStudentAnswer(ass.ID, stdid);
+            }
+            catch (Exception)
+            {
+            }
+            ShowQuestions(qno);
         }
         void btnprev_Clicked(object sender, System.EventArgs e)
         {

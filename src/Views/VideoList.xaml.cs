@@ -201,8 +201,8 @@ namespace BrilaLin.Views
                 {
                     string url = tem.URL;
                     // URL2 is used only when high quality is off and a second URL exists;
-                    // otherwise URL plays.
-                    if (Application.Current.Properties["Hquality"].ToString() == "False" && !string.IsNullOrEmpty(tem.URL2))
+                    // otherwise URL plays, also when the setting was never stored.
+                    if (Application.Current.Properties.ContainsKey("Hquality") && Application.Current.Properties["Hquality"].ToString() == "False" && !string.IsNullOrEmpty(tem.URL2))
                     {
                         url = tem.URL2;
                     }
