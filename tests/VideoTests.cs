@@ -141,7 +141,7 @@ namespace BrilaLin.Tests
 
             Data.IntroVideo = null;
             player = Play(tabs, 101);
-            Assert.Equal("https://videos.learning.example/c1/l1.mp4", Uri(player));
+            WaitFor(() => Uri(player) == "https://videos.learning.example/c1/l1.mp4");
             WaitFor(() => player.Position == TimeSpan.FromMinutes(5));
         }
 
