@@ -19,7 +19,7 @@ namespace BrilaLin.Views
 		public OnlineLectPage()
 		{
 			InitializeComponent();
-			base.BindingContext = this;
+			BindingContext = this;
 			LoadData();
 		}
 
@@ -27,13 +27,13 @@ namespace BrilaLin.Views
 		{
 			if (IsConnected())
 			{
-				base.BindingContext = this;
+				BindingContext = this;
 				LoadDatafromDB(ShowLoading: true);
 			}
 			else
 			{
 				DependencyService.Get<IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
-				base.IsBusy = false;
+				IsBusy = false;
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace BrilaLin.Views
 		{
 			if (ShowLoading)
 			{
-				base.IsBusy = true;
+				IsBusy = true;
 			}
 			LecturesBll _LecturesBLL = new LecturesBll();
 			try
@@ -65,7 +65,7 @@ namespace BrilaLin.Views
 					NewsList.ItemsSource = activeOnlineLectures;
 					if (ShowLoading)
 					{
-						base.IsBusy = false;
+						IsBusy = false;
 					}
 				}
 				else
@@ -73,13 +73,13 @@ namespace BrilaLin.Views
 					Framenodata.IsVisible = true;
 					lblnodata.Text = "لا توجد محاضرات في الوقت الحالي";
 					NewsList.IsVisible = false;
-					base.IsBusy = false;
+					IsBusy = false;
 				}
 			}
 			catch (Exception)
 			{
 				DependencyService.Get<IMessage>().ShortTime("Cannot retrieve online lecture data at this time , please try again later..");
-				base.IsBusy = false;
+				IsBusy = false;
 			}
 		}
 
@@ -119,12 +119,12 @@ namespace BrilaLin.Views
 				// busy overlay may clear early.
 				LoadDatafromDB(ShowLoading: true);
 				NewsList.EndRefresh();
-				base.IsBusy = false;
+				IsBusy = false;
 			}
 			else
 			{
 				DependencyService.Get<IMessage>().ShortTime("برجاء الاتصال بالانترنت ..");
-				base.IsBusy = false;
+				IsBusy = false;
 				NewsList.EndRefresh();
 			}
 		}

@@ -52,7 +52,7 @@ public partial class PracticePage : BasePage
 				OnlyForOnlineCourses = false;
 			}
 			// A null course is sent as ID 0 to request practices across all courses.
-			System.Collections.Generic.IEnumerable<Assignment> result = ((c == null) ? (await b.GetAllPractices(0, OnlyForOnlineCourses)) : (await b.GetAllPractices(c.ID, OnlyForOnlineCourses)));
+			System.Collections.Generic.IEnumerable<Assignment> result = c == null ? await b.GetAllPractices(0, OnlyForOnlineCourses) : await b.GetAllPractices(c.ID, OnlyForOnlineCourses);
 			// Only a null result shows the no-data frame. An empty sequence leaves an empty list.
 			if (result != null)
 			{

@@ -206,7 +206,7 @@ namespace BrilaLin.Views
                     {
                         url = tem.URL2;
                     }
-                    var current = (ContentPage)null;
+                    ContentPage current;
                     // The last player argument is true only for the lecture whose No is 1.
                     if (tem.No == 1)
                          current = new PlayWebVideoPage(co, tem.ID, url, true, true);
