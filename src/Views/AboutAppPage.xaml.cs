@@ -45,10 +45,10 @@ namespace BrilaLin.Views
             Base.AcademyBll academyBll = new Base.AcademyBll();
             try
             {
-                Model.News list = await academyBll.GetAboutApp();
-                lbldescription.Source = new HtmlWebViewSource { Html = list.Description };
+                Model.News news = await academyBll.GetAboutApp();
+                lbldescription.Source = new HtmlWebViewSource { Html = news.Description };
 
-                imgcourse.Source = Xamarin.Forms.ImageSource.FromUri(new Uri(list.ImageURL));
+                imgcourse.Source = Xamarin.Forms.ImageSource.FromUri(new Uri(news.ImageURL));
 
                 // Only hides what this call showed, leaving a caller's own indicator untouched.
                 if (ShowLoading)

@@ -110,8 +110,8 @@ namespace BrilaLin.Views
         {
             // The Syncfusion TapCommand passes ItemTappedEventArgs, whose ItemData is the tapped
             // Course.
-            var tappedeItemName = (Course)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
-            this.Navigation.PushAsync(new BrilaLin.Views.CourseDetails(tappedeItemName));
+            var tappedCourse = (Course)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
+            this.Navigation.PushAsync(new BrilaLin.Views.CourseDetails(tappedCourse));
             this.lstcourses.SelectedItem = null;
         }
 
@@ -141,10 +141,10 @@ namespace BrilaLin.Views
                 return true;
             }
 
-            var courseName = obj as Course;
+            var course = obj as Course;
 
             // Case-insensitive match on title or code, so "ma" matches code "MATH101".
-            if (courseName.TitleAr.ToLower().Contains(searchBar.Text.ToLower()) || courseName.Code.ToLower().Contains(searchBar.Text.ToLower()))
+            if (course.TitleAr.ToLower().Contains(searchBar.Text.ToLower()) || course.Code.ToLower().Contains(searchBar.Text.ToLower()))
             {
                 return true;
             }

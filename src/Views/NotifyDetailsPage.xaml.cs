@@ -9,11 +9,11 @@ namespace BrilaLin.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotifyDetailsPage : ContentPage
     {
-        News course;
+        News news;
         public NotifyDetailsPage(News c)
         {
             InitializeComponent();
-            course = c;
+            news = c;
             // Bindings on this page resolve against the page itself, not the News item.
             BindingContext = this;
             LoadData(c);

@@ -81,8 +81,8 @@ namespace BrilaLin.Views
         {
             // The tap parameter is assumed to be Syncfusion's ItemTappedEventArgs whose ItemData
             // is a News; anything else throws an invalid cast.
-            var CourseItem = (News)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
-            Navigation.PushAsync(new NotifyDetailsPage(CourseItem));
+            var newsItem = (News)((Syncfusion.ListView.XForms.ItemTappedEventArgs)obj).ItemData;
+            Navigation.PushAsync(new NotifyDetailsPage(newsItem));
             // Clearing the selection lets the same announcement be tapped again.
             lstcourses.SelectedItem = null;
         }
